@@ -1,0 +1,79 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+/// <summary>
+/// Once state1() is called, the runner walks the points in order, wrapping nextPoint from 6 back to
+/// 0.
+/// </summary>
+public class runner : MonoBehaviour
+{
+    public int state=0;
+    public Transform point0,point1,point2,point3,point4,point5, point6;
+    public int nextPoint = 1;
+    public Vector3 moveTo;
+    public Animator anim;
+    Vector3 targetDirection;
+    float rot;
+
+    void Start()
+    {
+    }
+    void Update()
+    {
+        anim.SetInteger("state",state);
+        
+
+        if(state == 1)
+        {
+            // Faces 60° steps by target. For example, nextPoint 3 gives yaw -120°.
+            transform.rotation = Quaternion.Euler(transform.rotation.x, -(nextPoint - 1) *360/6, transform.rotation.z);
+            float step = 5 * Time.deltaTime;
+            // MoveTowards lands exactly on moveTo, so arrival is detected. Speed is 5*4 = 20 units
+            // per second.
+            if(transform.position != moveTo)
+            {
+                transform.position = Vector3.MoveTowards(transform.position, moveTo, step*4);
+            }else{
+                nextPoint++;
+                if(nextPoint==6){
+                    nextPoint=0;
+                }
+            }
+            // moveTo is refreshed after the move, so the first frame in state 1 steps toward
+            // whatever moveTo already held.
+            if (nextPoint == 0)
+            {
+                moveTo = new Vector3(point0.transform.position.x, point0.transform.position.y, point0.transform.position.z);
+            }
+            else if (nextPoint == 1)
+            {
+                moveTo = new Vector3(point1.transform.position.x, point1.transform.position.y, point1.transform.position.z);
+            }
+            else if (nextPoint == 2)
+            {
+                moveTo = new Vector3(point2.transform.position.x, point2.transform.position.y, point2.transform.position.z);
+            }
+            else if (nextPoint == 3)
+            {
+                moveTo = new Vector3(point3.transform.position.x, point3.transform.position.y, point3.transform.position.z);
+            }
+            else if (nextPoint == 4)
+            {
+                moveTo = new Vector3(point4.transform.position.x, point4.transform.position.y, point4.transform.position.z);
+            }
+            else if (nextPoint == 5)
+            {
+                moveTo = new Vector3(point5.transform.position.x, point5.transform.position.y, point5.transform.position.z);
+            }
+            else if (nextPoint == 6)
+            {
+                moveTo = new Vector3(point6.transform.position.x, point6.transform.position.y, point6.transform.position.z);
+            }
+        }
+    }
+
+    public void state1()
+    {
+        state = 1;
+    }
+}

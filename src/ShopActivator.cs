@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Opens the shop while the player stands in the trigger, swapping cameras and freezing player
+/// input.
+/// </summary>
+public class ShopActivator : MonoBehaviour
+{
+    public GameObject dialButton;
+    public Camera camM;
+    public Camera cam0;
+    bool inShop=false;
+    public GameObject player;
+    //audio
+    public AudioSource source_pickedup;
+    public AudioClip clip_paused, clip_error, clip_buy, clip_dress;
+    public List<Button> shop_button,shop_button_dress;
+    public Animator anim;
+    // Start is called before the first frame update
+    void Start()
+    {
+        cam0.enabled = false;
+        for (int i = 0; i < shop_button.Count; i++)
+        {
+            // Copy per iteration. The lambdas must capture their own index, not the shared loop
+            // variable. shop_button_dress needs at least as many entries as shop_button.
+            int itemIndex = i;
+            shop_button[i].GetComponent<Button>().onClick.AddListener(() => buyShop(itemIndex));
+            shop_button_dress[i].GetComponent<Button>().onClick.AddListener(() => dressShop(itemIndex));
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+    private void buyShop(int item)
+    {
+        // Requires enough cash and an unbought item. A purchase then wears the item through
+        // dressShop, which plays the buy sound again.
+        if(GameManager.cash >= GameManager.sh_price[item] && GameManager.bought[item]==false)
+        {
+            source_pickedup.PlayOneShot(clip_buy);
+            GameManager.cash-=GameManager.sh_price[item];
+            FindObjectOfType<GameManager>().RefreshCash();
+            FindObjectOfType<PlayerController>().SwitchToCostumeByIndex(item);
+            GameManager.bought[item] = true;
+            FindObjectOfType<GameManager>().refreshShop();
+            dressShop(item);
+        }else{
+            source_pickedup.PlayOneShot(clip_error);
+        }
+    }
+    private void dressShop(int item){
+        // Choosing the shirt already worn plays the error sound.
+        if(GameManager.bought[item] && GameManager.shirt!=item)
+        {
+            GameManager.shirt = item;
+            FindObjectOfType<PlayerController>().SwitchToCostumeByIndex(item);
+            source_pickedup.PlayOneShot(clip_buy);
+         }else{
+            source_pickedup.PlayOneShot(clip_error);
+        }
+    }
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            // The prompt is shown and hidden by scale rather than by activation.
+            dialButton.transform.localScale = new Vector3(0.5f,0.5f,0.5f);
+        }
+    }
+    private void OnTriggerExit(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            dialButton.transform.localScale = new Vector3(0f,0f,0f); 
+            }
+    }
+    public void undoShop()
+    {
+        // Clears the UI selection so no shop button stays selected after closing.
+        EventSystem.current.SetSelectedGameObject(null);
+        source_pickedup.PlayOneShot(clip_paused);
+        switchCam(1);
+        FindObjectOfType<GameManager>().undoShop();
+        player.GetComponent<PlayerController>().undoShop();
+        anim.SetBool("shop",false);
+        inShop = false;
+    }
+    private void OnTriggerStay(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            if (Input.GetButtonDown("Fire1") && inShop == false){
+                source_pickedup.PlayOneShot(clip_paused);
+                switchCam(0);
+                FindObjectOfType<GameManager>().doShop();
+                player.GetComponent<PlayerController>().doShop();
+                anim.SetBool("shop",true);
+                inShop = true;
+            }
+            if (Input.GetKeyDown(KeyCode.Escape) || Input.GetButtonDown("Cancel"))
+            {
+                undoShop();
+            }
+        }
+    }
+    /// <summary>
+    /// 0 selects the shop camera and 1 the main camera. Other values change nothing.
+    /// </summary>
+    void switchCam(int caser){
+        switch (caser){
+            case 0:
+                camM.enabled=false;
+                cam0.enabled=true;
+                break;
+            case 1:
+                camM.enabled=true;
+                cam0.enabled=false;
+                break;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class SpooderKid : MonoBehaviour
+{
+    private GameManager gameManager;
+    private int donothing;
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Cached once; assumes a GameManager exists when this starts.
+        gameManager = FindObjectOfType<GameManager>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        donothing = 1;
+    }
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            // Destroying afterwards keeps each kid counted once.
+            gameManager.AddKids();
+            int amount = FindObjectOfType<GameManager>().kidsters;
+            Destroy(gameObject);
+        }
+    }
+}
