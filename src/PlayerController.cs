@@ -151,11 +151,11 @@ public class PlayerController : MonoBehaviour
     }
     void Update()
     {
-        RaycastHit hit;
+        RaycastHit groundHit;
 
         // This ray has no length limit and hits any layer. Any ground below, however far, stops
         // the fall timer.
-        if (Physics.Raycast(transform.position, Vector3.down, out hit))
+        if (Physics.Raycast(transform.position, Vector3.down, out groundHit))
         {
             isFalling = false;
             timerRSP = 0;
