@@ -69,9 +69,7 @@ public class Dialogs : MonoBehaviour
             {
                 dialShit.SetActive(true);
                 showDialBox();
-                // Every step checks dialog3 rather than its own list, so an empty dialog3 leaves
-                // the text unchanged at each step.
-                if (dialog3.Count != 0)
+                if (dialog0.Count != 0)
                     dialogBox.text = dialog0[GameManager.bld_lnge];
                 // switchDialog is called here and again in endDialog, so the two calls must stay
                 // paired.
@@ -86,7 +84,7 @@ public class Dialogs : MonoBehaviour
             else if (dial == 1)
             {
                 showDialBox();
-                if (dialog3.Count != 0)
+                if (dialog1.Count != 0)
                     dialogBox.text = dialog1[GameManager.bld_lnge];
                 switchCam(switchCamera1);
                 dial = dial + 1;
@@ -100,7 +98,7 @@ public class Dialogs : MonoBehaviour
             else if (dial == 2)
             {
                 showDialBox();
-                if (dialog3.Count != 0)
+                if (dialog2.Count != 0)
                     dialogBox.text = dialog2[GameManager.bld_lnge];
                 switchCam(switchCamera2);
                 dial = dial + 1;

@@ -376,8 +376,7 @@ public class GameManager : MonoBehaviour {
     }
 
     public void doShop() {
-
-
+        refreshShop();
     }
 
     public void undoShop() {

@@ -12,6 +12,8 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
+        // HOST: every object of the scene, in the order made.
+        public static IReadOnlyList<GameObject> Objects { get { return objects; } }
         internal static readonly List<Object> toDestroy = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
