@@ -138,6 +138,7 @@ public static class Scenes
         player.gravityScale = 30f;
         player.jumpPressedTime = 0.2f;
         player.rush = 10f;
+        player.hasDash = true;
         player.steepSlopeAngle = 50f;
         player.playerModel = Make("Model", hero.transform.position, hero);
         player.anim = player.playerModel.AddComponent<Animator>();

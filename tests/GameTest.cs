@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -95,6 +96,11 @@ public abstract class GameTest : IDisposable
         gameObject.tag = tag;
         T behaviour = Scenes.Add<T>(gameObject);
         return behaviour;
+    }
+
+    protected static object Private(object target, string field)
+    {
+        return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
     }
 
     protected static PlayerController Hero { get { return Find<PlayerController>(); } }
