@@ -19,6 +19,15 @@ public abstract class GameTest : IDisposable
     {
         Engine.Reset();
         Application.persistentDataPath = dataPath;
+        FreshGame();
+        Scenes.Register();
+    }
+
+    /// <summary>
+    /// The game's static state as a new process starts it.
+    /// </summary>
+    protected static void FreshGame()
+    {
         GameManager.bld_platform = 2;
         GameManager.bld_lnge = 0;
         GameManager.paused = false;
@@ -32,9 +41,9 @@ public abstract class GameTest : IDisposable
         GameManager.crystals = 0;
         GameManager.cash = 0;
         GameManager.shirt = 0;
+        GameManager.kasa = 0;
         GameManager.has_bigcash = false;
         GameManager.isLevelChanging = false;
-        Scenes.Register();
     }
 
     public void Dispose()

@@ -30,6 +30,32 @@ public class PlayerTests : GameTest
         Frames(5);
         Assert.Equal(0, Hero.anim.GetInteger("hit"));
     }
+
+    [Fact]
+    public void Job4_HitsTakeHeartsUntilTheHeroDiesAndTheLevelReloads()
+    {
+        Load(1);
+        Put<BigTanookiFoot>(HeroAt + new Vector3(0f, 0f, 1f));
+        Frames(2);
+        Assert.False(Hero.heartImages[3].enabled);
+        Assert.True(HeroAt.z < -0.1f);
+        for (int i = 0; i < 3; i++)
+        {
+            Frames(16);
+            Hero.ApplyKnockback(Vector3.zero);
+        }
+        Frames(1);
+        Assert.True(Hero.anim.GetBool("dead"));
+        float z = HeroAt.z;
+        Hold("Vertical", 1f, 100);
+        Assert.Equal(z, HeroAt.z);
+        Assert.True(Hero.loadingScreen.GetBool("load"));
+        Frames(100);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Frames(1);
+        Assert.All(Hero.heartImages, image => Assert.True(image.enabled));
+        Assert.Equal(new Vector3(0f, 1f, 0f), HeroAt);
+    }
 }
 
 public class PlayerRuleTests : GameTest
