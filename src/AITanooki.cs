@@ -75,7 +75,7 @@ public class AITanooki : MonoBehaviour {
             {
                 timer--;
             }
-            else if (Vector3.Distance(playerOne.transform.position, transform.position) < distancer)
+            else if (!GameManager.paused && Vector3.Distance(playerOne.transform.position, transform.position) < distancer)
             {
                 timer = 240;
             }

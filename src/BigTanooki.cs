@@ -52,7 +52,7 @@ public class BigTanooki : MonoBehaviour {
             {
                 timer--;
             }
-            else if (Vector3.Distance(playerOne.transform.position, transform.position) < distancer)
+            else if (!GameManager.paused && Vector3.Distance(playerOne.transform.position, transform.position) < distancer)
             {
 
 
