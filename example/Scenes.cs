@@ -192,6 +192,8 @@ public static class Scenes
         manager.psd_invert = Label(Button("Invert Y", manager.paauseThings, orbit.doInvertY), "Invert Y");
         manager.psd_exitlv = Label(Button("Exit level", manager.paauseThings, toHub.exit2hub), "Exit level");
         manager.psd_exitgm = Label(Button("Exit game", manager.paauseThings, manager.exitApp), "Exit game");
+        Label(Button("English", manager.paauseThings, manager.langEng), "English");
+        Label(Button("Русский", manager.paauseThings, manager.langRus), "Русский");
         AudioPaused music = Add<AudioPaused>(Make("Music", Vector3.zero, manager.paauseThings));
         music.musicSource = manager.musicSource = new GameObject("Music source").AddComponent<AudioSource>();
         music.volumeSlider = Make("Music slider", Vector3.zero, manager.paauseThings).AddComponent<Slider>();
