@@ -139,7 +139,7 @@ public class EnemyTests : GameTest
         GameManager.paused = true;
         Frames(1);
         Assert.Single(Copies("Fire"));
-        Assert.Equal(60, big.timer);
+        Assert.Equal(0, big.anim.GetInteger("status"));
         GameManager.paused = false;
 
         big.transform.position = new Vector3(0f, 1f, 1.5f);
