@@ -18,7 +18,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        internal static IEnumerable<Collider> Colliders()
+        internal static List<Collider> Colliders()
         {
             return objects.Where(o => !o.destroyed && o.activeInHierarchy)
                 .SelectMany(o => o.components.OfType<Collider>().Where(c => !c.destroyed)).ToList();
@@ -65,7 +65,7 @@ namespace UnityEngine
 
         static void Contacts()
         {
-            List<Collider> colliders = Colliders().ToList();
+            List<Collider> colliders = Colliders();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
             {
