@@ -43,14 +43,17 @@ namespace UnityEngine
             }
         }
 
+        // An enabled behaviour of a live, active object takes part in the frame.
+        static bool Runs(MonoBehaviour behaviour)
+        {
+            return behaviour.enabled && !behaviour.gameObject.destroyed && behaviour.gameObject.activeInHierarchy;
+        }
+
         static void Run(List<MonoBehaviour> behaviours, string message)
         {
             foreach (MonoBehaviour behaviour in behaviours)
             {
-                if (behaviour.started && behaviour.enabled && !behaviour.gameObject.destroyed && behaviour.gameObject.activeInHierarchy)
-                {
-                    Send(behaviour, message);
-                }
+                if (behaviour.started && Runs(behaviour)) { Send(behaviour, message); }
             }
         }
 
@@ -109,7 +112,7 @@ namespace UnityEngine
             List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour behaviour in behaviours)
             {
-                if (!behaviour.started && behaviour.enabled && !behaviour.gameObject.destroyed && behaviour.gameObject.activeInHierarchy)
+                if (!behaviour.started && Runs(behaviour))
                 {
                     behaviour.started = true;
                     Send(behaviour, "Start");
