@@ -599,6 +599,7 @@ public class PlayerController : MonoBehaviour
     public void doRespawn(){
         transform.position = checkPoint;
         moveDirection = new Vector3(0,0,0);
+        jumpSpeed = 0;
     }
     public void dashinst(){
             rushSpeed = rush;

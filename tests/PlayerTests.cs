@@ -157,17 +157,19 @@ public class PlayerRuleTests : GameTest
         Frames(30);
         Assert.NotEqual(checkPoint, HeroAt);
         Frames(10);
-        Assert.Equal(checkPoint.x, HeroAt.x, 3);
+        Assert.True(HeroAt == checkPoint);
+        Frames(60);
+        Assert.True(HeroAt == checkPoint);
 
         Hero.transform.position = new Vector3(0f, -81f, 0f);
         Frames(1);
-        Assert.Equal(checkPoint.x, HeroAt.x, 3);
+        Assert.True(HeroAt == checkPoint);
 
         Hero.transform.position = new Vector3(500f, 50f, 0f);
         Frames(239);
         Assert.Equal(500f, HeroAt.x);
         Frames(2);
-        Assert.Equal(checkPoint.x, HeroAt.x, 3);
+        Assert.True(HeroAt == checkPoint);
     }
 
     [Fact]
