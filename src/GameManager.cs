@@ -142,6 +142,7 @@ public class GameManager : MonoBehaviour {
         if (mainMenu) {
             keepLayoutByPlatform();
             revertMenu();
+            refreshMainMenuText();
         }
 
         cashShow = cashShow;

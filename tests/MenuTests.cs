@@ -13,13 +13,14 @@ public class MenuTests : GameTest
     public void Job1_MainMenuSwitchesLanguageAndLayoutAndStartsANewGame()
     {
         GameManager.bld_platform = 0;
+        PlayerPrefs.SetInt("bld_lnge", 1);
         Load(0);
         Assert.Null(Named("Continue"));
-        Click("Русский");
         Assert.Equal("Новая игра", Manager.mm_new.text);
-        Assert.Equal("Прыжок", Manager.mm_layout2[3].text);
         Click("English");
         Assert.Equal("Exit Game", Manager.mm_ext.text);
+        Click("Русский");
+        Assert.Equal("Прыжок", Manager.mm_layout2[3].text);
         Click("Layout");
         Assert.False(Manager.mm_menu0.activeSelf);
         Assert.True(Named("Layout 0").activeInHierarchy);
