@@ -35,14 +35,14 @@ public class AudioPaused : MonoBehaviour {
            
         }
 
-        if (!GameManager.paused)
+        if (!GameManager.paused && !GameManager.isLevelChanging)
         {
             
             // Lerp by deltaTime times fadeSpeed is an exponential approach; at 60 fps with speed 5
             // it closes about 8% of the gap each frame.
             currentVolume = Mathf.Lerp(currentVolume, GameManager.music_vol, Time.deltaTime * fadeSpeed);
         }
-        else
+        else if (GameManager.paused)
         {
            
             currentVolume = Mathf.Lerp(currentVolume, 0f, Time.deltaTime * fadeSpeed);

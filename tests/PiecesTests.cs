@@ -80,8 +80,11 @@ public class PiecesTests : GameTest
         Frames(1);
         Assert.True(music.musicSource.isPlaying);
         Frames(60);
+        Assert.Equal(0.8f, music.musicSource.volume, 2);
         Click("Exit level");
-        Frames(30);
-        Assert.True(music.musicSource.volume < 0.5f);
+        Frames(49);
+        Assert.Same(music, Find<AudioPaused>());
+        Assert.True(music.musicSource.volume <= 0.05f);
+        Assert.False(music.musicSource.isPlaying);
     }
 }
