@@ -6,7 +6,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Starts build scene 0 and plays typed lines: "N [Axis=value]... [Button]..." runs N frames,
-/// "click NAME" clicks a button. After each line it prints what the player sees.
+/// "click NAME" clicks a button, "slide NAME VALUE" moves a slider. After each line it prints what
+/// the player sees.
 /// </summary>
 public static class Program
 {
@@ -20,6 +21,7 @@ public static class Program
         while (!Application.quitRequested && (line = Console.ReadLine()) != null)
         {
             if (line.StartsWith("click ")) { Click(line.Substring(6).Trim()); }
+            else if (line.StartsWith("slide ")) { Slide(line.Substring(6).Trim()); }
             else { Play(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
             Print();
         }
@@ -28,23 +30,36 @@ public static class Program
 
     static void Click(string name)
     {
+        Button button = Active<Button>(name);
+        if (button == null) { Console.WriteLine("no active button " + name); }
+        else { button.onClick.Invoke(); }
+    }
+
+    static void Slide(string nameAndValue)
+    {
+        int space = nameAndValue.LastIndexOf(' ');
+        string name = space < 0 ? nameAndValue : nameAndValue.Substring(0, space);
+        Slider slider = Active<Slider>(name);
+        if (slider == null) { Console.WriteLine("no active slider " + name); return; }
+        slider.value = float.Parse(nameAndValue.Substring(space + 1), CultureInfo.InvariantCulture);
+        slider.onValueChanged.Invoke();
+    }
+
+    static T Active<T>(string name) where T : class
+    {
         foreach (GameObject gameObject in Engine.Objects)
         {
-            Button button = gameObject.GetComponent<Button>();
-            if (gameObject.name == name && button != null && gameObject.activeInHierarchy)
-            {
-                button.onClick.Invoke();
-                return;
-            }
+            T component = gameObject.GetComponent<T>();
+            if (gameObject.name == name && component != null && gameObject.activeInHierarchy) { return component; }
         }
-        Console.WriteLine("no active button " + name);
+        return null;
     }
 
     static void Play(string[] words)
     {
         if (words.Length == 0 || !int.TryParse(words[0], out int frames))
         {
-            Console.WriteLine("say: N [Axis=value]... [Button]...  or  click NAME");
+            Console.WriteLine("say: N [Axis=value]... [Button]...  or  click NAME  or  slide NAME VALUE");
             return;
         }
         for (int i = 1; i < words.Length; i++)

@@ -197,6 +197,7 @@ public static class Scenes
         AudioPaused music = Add<AudioPaused>(Make("Music", Vector3.zero, manager.paauseThings));
         music.musicSource = manager.musicSource = new GameObject("Music source").AddComponent<AudioSource>();
         music.volumeSlider = Make("Music slider", Vector3.zero, manager.paauseThings).AddComponent<Slider>();
+        music.volumeSlider.onValueChanged.AddListener(music.SetVolume);
 
         GameObject shop = Box("Shop", new Vector3(12f, 1f, 0f), new Vector3(3f, 3f, 3f), true);
         ShopActivator activator = Add<ShopActivator>(shop);

@@ -68,7 +68,7 @@ public class PiecesTests : GameTest
         Assert.Equal(0.4f, music.musicSource.volume, 2);
         Assert.Equal(0.4f, music.volumeSlider.value);
         music.volumeSlider.value = 0.8f;
-        music.SetVolume();
+        music.volumeSlider.onValueChanged.Invoke();
         Frames(60);
         Assert.Equal(0.8f, music.musicSource.volume, 2);
 

@@ -13,7 +13,7 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
 
-        // HOST: a click.
+        // HOST: a click, or a slider moved.
         public void Invoke()
         {
             foreach (UnityAction call in listeners.ToArray()) { call(); }
@@ -36,6 +36,8 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         public float value;
+        // HOST: the host invokes it after setting the value.
+        public Events.UnityEvent onValueChanged = new Events.UnityEvent();
     }
 
     public class Button : Behaviour
