@@ -140,7 +140,7 @@ public class CameraController : MonoBehaviour
         }
 
 
-        if (Application.targetFrameRate != targetFrameRate)
+        if (GameManager.bld_platform != 2 && Application.targetFrameRate != targetFrameRate)
         {
             Application.targetFrameRate = targetFrameRate;
         }

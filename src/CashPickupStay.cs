@@ -33,6 +33,8 @@ public class CashPickupStay : MonoBehaviour
             {
                 Destroy(gameObject);
                 gameManager.AddCash(value, false);
+                // Destroy waits for the frame's end, and a frame may run several physics steps.
+                cooldown = 5;
             }
         }
     }

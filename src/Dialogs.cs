@@ -42,6 +42,9 @@ public class Dialogs : MonoBehaviour
     public int dial;
     public int hitCountdown;
     public bool inDialog;
+    // OnTriggerStay runs only in physics steps, and a frame may have none, so a Fire1 press of
+    // such a frame is kept in Update for the next step.
+    bool firePressed, fireKept, stepped;
 
     private void OnTriggerEnter(Collider other)
     {
@@ -63,7 +66,7 @@ public class Dialogs : MonoBehaviour
     {
         // hitCountdown stops a single press from advancing several steps, because OnTriggerStay
         // can run more than once per frame.
-        if (Input.GetButtonDown("Fire1") && hitCountdown == 0 && other.tag == "Player" && GameManager.paused == false)
+        if (firePressed && hitCountdown == 0 && other.tag == "Player" && GameManager.paused == false)
         {
             if (inDialog == false) //Первый диалог
             {
@@ -179,8 +182,20 @@ public class Dialogs : MonoBehaviour
         dialShit.SetActive(false);
     }
 
+    void FixedUpdate()
+    {
+        firePressed = Input.GetButtonDown("Fire1") || fireKept;
+        fireKept = false;
+        stepped = true;
+    }
+
     void Update()
     {
+        if (Input.GetButtonDown("Fire1") && !stepped)
+        {
+            fireKept = true;
+        }
+        stepped = false;
         if (hitCountdown > 0)
         {
             hitCountdown = hitCountdown - 1;

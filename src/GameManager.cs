@@ -145,7 +145,8 @@ public class GameManager : MonoBehaviour {
             refreshMainMenuText();
         }
 
-        cashShow = cashShow;
+        cashShow = cash;
+        refreshCashShow = true;
         if (bld_platform == 1) { paauseThings.transform.localScale = new Vector3(1.4f, 1.4f, 1.4f); }
         Debug.Log("sht: " +shirt);
     }

@@ -295,7 +295,7 @@ public class PlayerController : MonoBehaviour
                     rushCountdown--;
             }
         }
-        if (Input.GetButtonDown("Fire3")  && rushCountdown == 0 && !inDialog && !dead && !paused)
+        if (Input.GetButtonDown("Fire3")  && rushCountdown == 0 && hasDash && !inDialog && !dead && !paused)
         {
             // Only a grounded dash starts the 150-tick cooldown. An air dash costs none but is
             // limited to one per airtime by AllowDashAir, which landing restores.
@@ -458,8 +458,13 @@ public class PlayerController : MonoBehaviour
             // The body takes the camera pivot's yaw so that input in FixedUpdate is
             // camera-relative. Only the model turns toward the movement.
             transform.rotation = Quaternion.Euler(0, pivot2.rotation.eulerAngles.y, 0);
-            Quaternion desiredRotation = Quaternion.LookRotation(new Vector3(moveDirection.x, 0.0f, moveDirection.z));
-            playerModel.transform.rotation = Quaternion.Slerp(playerModel.transform.rotation, desiredRotation, rotateSpeed * Time.deltaTime);
+            // moveDirection comes from FixedUpdate and last frame's input, so on the first frame of
+            // input it has no direction to turn to yet.
+            if (moveDirection.x != 0 || moveDirection.z != 0)
+            {
+                Quaternion desiredRotation = Quaternion.LookRotation(new Vector3(moveDirection.x, 0.0f, moveDirection.z));
+                playerModel.transform.rotation = Quaternion.Slerp(playerModel.transform.rotation, desiredRotation, rotateSpeed * Time.deltaTime);
+            }
          }
         // Animations
         anim.SetBool("isGrounded", controller.isGrounded);

@@ -70,7 +70,7 @@ public class PlayerController_BeforeSlopes : MonoBehaviour
         {
             rushCountdown--;
         }
-        if (Input.GetButtonDown("Fire3") && rushCountdown == 0)
+        if (Input.GetButtonDown("Fire3") && rushCountdown == 0 && hasDash)
         {
             // Only a grounded dash starts the cooldown. Air dashes are limited instead by
             // AllowDashAir, which is restored on landing.
@@ -176,12 +176,16 @@ public class PlayerController_BeforeSlopes : MonoBehaviour
         }
 
         // Jump impulse decays 20% per frame and overrides vertical velocity while positive;
-        // jumpForce 20 gives 16, then 12.8.
+        // jumpForce 20 gives 16, then 12.8. Under 0.1 it ends, so gravity builds up again.
         if (jumpSpeed > 0)
         {
             
             jumpSpeed = jumpSpeed * 0.8f;
             moveDirection.y = jumpSpeed;
+            if (jumpSpeed < 0.1)
+            {
+                jumpSpeed = 0;
+            }
         }
         // The cap only takes effect next frame, bounding boosts stacked by vortexUp.
         if (jumpSpeed > 70)

@@ -19,6 +19,9 @@ public class ShopActivator : MonoBehaviour
     public AudioClip clip_paused, clip_error, clip_buy, clip_dress;
     public List<Button> shop_button,shop_button_dress;
     public Animator anim;
+    // OnTriggerStay runs only in physics steps, and a frame may have none, so the presses of such
+    // a frame are kept in Update for the next step.
+    bool firePressed, fireKept, closePressed, closeKept, stepped;
     // Start is called before the first frame update
     void Start()
     {
@@ -33,10 +36,26 @@ public class ShopActivator : MonoBehaviour
         }
     }
 
+    void FixedUpdate()
+    {
+        firePressed = Input.GetButtonDown("Fire1") || fireKept;
+        closePressed = Input.GetKeyDown(KeyCode.Escape) || Input.GetButtonDown("Cancel") || closeKept;
+        fireKept = closeKept = false;
+        stepped = true;
+    }
+
     // Update is called once per frame
     void Update()
     {
-        
+        if (Input.GetButtonDown("Fire1") && !stepped)
+        {
+            fireKept = true;
+        }
+        if ((Input.GetKeyDown(KeyCode.Escape) || Input.GetButtonDown("Cancel")) && !stepped)
+        {
+            closeKept = true;
+        }
+        stepped = false;
     }
     private void buyShop(int item)
     {
@@ -96,7 +115,7 @@ public class ShopActivator : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            if (Input.GetButtonDown("Fire1") && inShop == false){
+            if (firePressed && inShop == false){
                 source_pickedup.PlayOneShot(clip_paused);
                 switchCam(0);
                 FindObjectOfType<GameManager>().doShop();
@@ -104,7 +123,7 @@ public class ShopActivator : MonoBehaviour
                 anim.SetBool("shop",true);
                 inShop = true;
             }
-            if (Input.GetKeyDown(KeyCode.Escape) || Input.GetButtonDown("Cancel"))
+            if (closePressed && inShop)
             {
                 undoShop();
             }

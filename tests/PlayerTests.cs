@@ -90,6 +90,11 @@ public class PlayerRuleTests : GameTest
     public void OnlyAGroundedDashStartsTheCooldownAndAnAirDashComesOncePerAirtime()
     {
         Load(1);
+        Hero.hasDash = false;
+        Press("Fire3");
+        Assert.Equal(0f, Hero.rushSpeed);
+        Assert.Equal(0f, Hero.rushCountdown);
+        Hero.hasDash = true;
         Press("Fire3");
         Assert.Equal(150f, Hero.rushCountdown);
         Frames(200);
@@ -232,7 +237,11 @@ public class PlayerRuleTests : GameTest
         Scenes.Fill();
         Hold("Vertical", 1f, 30);
         Assert.True(hero.transform.position.z > 2f);
+        Press("Fire3", 3);
+        Assert.Equal(1f, hero.transform.position.y);
         Press("Jump", 3);
         Assert.True(hero.transform.position.y > 1.2f);
+        Frames(60);
+        Assert.Equal(1f, hero.transform.position.y, 3);
     }
 }
