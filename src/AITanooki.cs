@@ -92,7 +92,8 @@ public class AITanooki : MonoBehaviour {
                 status = 2;
             }
 
-            if (timer==65)
+            // The timer holds while paused, so the shot also checks for pause, or it repeats.
+            if (timer==65 && !GameManager.paused)
             {
 
                 GameObject ShootenFire = Instantiate(fire, transform.position, fullRotation.transform.rotation);

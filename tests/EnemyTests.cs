@@ -74,6 +74,10 @@ public class EnemyTests : GameTest
         Frames(1);
         Assert.Single(Copies("Fire"));
         Assert.Equal(3, near.anim.GetInteger("status"));
+        GameManager.paused = true;
+        Frames(5);
+        Assert.Single(Copies("Fire"));
+        GameManager.paused = false;
         Frames(5);
         Assert.Equal(2, near.status);
         Frames(1);
