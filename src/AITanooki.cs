@@ -14,7 +14,7 @@ public class AITanooki : MonoBehaviour {
     public GameObject playerWeapon;
     public Animator anim;
     public GameObject fire;
-    private Vector3 pointah;
+    private Vector3 lookPoint;
     public int status;
     public float distancer;
     private bool killed;
@@ -46,11 +46,11 @@ public class AITanooki : MonoBehaviour {
             status = 0;
         }
 
-        pointah = new Vector3(playerOne.transform.position.x, transform.position.y, playerOne.transform.position.z);
+        lookPoint = new Vector3(playerOne.transform.position.x, transform.position.y, playerOne.transform.position.z);
 
         if (status != 1)
         {
-            transform.LookAt(pointah);
+            transform.LookAt(lookPoint);
             // The extra 90 degrees about Y puts the model's side axis toward the player, so the
             // mesh faces along local X.
             transform.Rotate(0, 90, 0);
@@ -96,13 +96,13 @@ public class AITanooki : MonoBehaviour {
             if (timer==65 && !GameManager.paused)
             {
 
-                GameObject ShootenFire = Instantiate(fire, transform.position, fullRotation.transform.rotation);
+                GameObject shotFire = Instantiate(fire, transform.position, fullRotation.transform.rotation);
                 forceToAdd = fullRotation.transform.forward * launchVelocity;
                 
                 anim.SetInteger("status", 3);
                 source_sfx.PlayOneShot(clip_spit);
                 // The fire prefab must carry a Rigidbody, or GetComponent returns null here.
-                ShootenFire.GetComponent<Rigidbody>().AddForce(forceToAdd, ForceMode.Impulse);
+                shotFire.GetComponent<Rigidbody>().AddForce(forceToAdd, ForceMode.Impulse);
             }
 
         }

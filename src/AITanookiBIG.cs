@@ -12,7 +12,7 @@ public class AITanookiBIG : MonoBehaviour {
     public GameObject playerWeapon;
     public Animator anim;
     public GameObject fire;
-    private Vector3 pointah;
+    private Vector3 lookPoint;
     public int status;
     public float distancer;
     private Vector3 forceToAdd;
@@ -26,8 +26,8 @@ public class AITanookiBIG : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        pointah = new Vector3(playerOne.transform.position.x, transform.position.y, playerOne.transform.position.z);
-        transform.LookAt(pointah);
+        lookPoint = new Vector3(playerOne.transform.position.x, transform.position.y, playerOne.transform.position.z);
+        transform.LookAt(lookPoint);
         transform.Rotate(0, 90, 0);
         fullRotation.transform.LookAt(new Vector3(playerOne.transform.position.x, playerOne.transform.position.y, playerOne.transform.position.z));
 
@@ -60,9 +60,9 @@ public class AITanookiBIG : MonoBehaviour {
             if (timer==65)
             {
 
-                GameObject ShootenFire = Instantiate(fire, transform.position, fullRotation.transform.rotation);
+                GameObject shotFire = Instantiate(fire, transform.position, fullRotation.transform.rotation);
                 forceToAdd = fullRotation.transform.forward * launchVelocity;
-                ShootenFire.GetComponent<Rigidbody>().AddForce(forceToAdd, ForceMode.Impulse);
+                shotFire.GetComponent<Rigidbody>().AddForce(forceToAdd, ForceMode.Impulse);
             }
         }
     }

@@ -11,7 +11,7 @@ public class BigTanooki : MonoBehaviour {
     public GameObject playerOne;
     public GameObject playerWeapon;
     public Animator anim;
-    private Vector3 pointah;
+    private Vector3 lookPoint;
     private Vector3 cashPos;
     public int status;
     public float distancer;
@@ -32,11 +32,11 @@ public class BigTanooki : MonoBehaviour {
 
         
 
-        pointah = new Vector3(playerOne.transform.position.x, transform.position.y, playerOne.transform.position.z);
+        lookPoint = new Vector3(playerOne.transform.position.x, transform.position.y, playerOne.transform.position.z);
 
         if (status != 1)
         {
-            transform.LookAt(pointah);
+            transform.LookAt(lookPoint);
             transform.Rotate(0, 90, 0);
         }
 

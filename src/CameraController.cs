@@ -214,12 +214,12 @@ public class CameraController : MonoBehaviour
         }
 
 
-        float valorX;
-        float valorY;
+        float pitchDownLimit;
+        float pitchUpLimit;
         if (camDist < 1)
         {
-            valorX = 30;
-            valorY = 359;
+            pitchDownLimit = 30;
+            pitchUpLimit = 359;
 
 
 
@@ -227,26 +227,26 @@ public class CameraController : MonoBehaviour
         }
         else
         {
-            valorX = 65;
-            valorY = 315;
+            pitchDownLimit = 65;
+            pitchUpLimit = 315;
         }
        
 
 
-        // Euler x wraps into 0..360, so downward pitch is checked in (valorX, 180) and upward
-        // pitch in (180, valorY); close in, the ranges are 30 and 359.
-        if (pivot.rotation.eulerAngles.x > valorX)
+        // Euler x wraps into 0..360, so downward pitch is checked in (pitchDownLimit, 180) and
+        // upward pitch in (180, pitchUpLimit); close in, the limits are 30 and 359.
+        if (pivot.rotation.eulerAngles.x > pitchDownLimit)
         {
             if (pivot.rotation.eulerAngles.x < 180)
             {
-                pivot.rotation = Quaternion.Euler(valorX, pivot.rotation.eulerAngles.y, pivot.rotation.eulerAngles.z);
+                pivot.rotation = Quaternion.Euler(pitchDownLimit, pivot.rotation.eulerAngles.y, pivot.rotation.eulerAngles.z);
             }
         }
         if (pivot.rotation.eulerAngles.x > 180)
         {
-            if (pivot.rotation.eulerAngles.x < valorY)
+            if (pivot.rotation.eulerAngles.x < pitchUpLimit)
             {
-                pivot.rotation = Quaternion.Euler(valorY, pivot.rotation.eulerAngles.y, pivot.rotation.eulerAngles.z);
+                pivot.rotation = Quaternion.Euler(pitchUpLimit, pivot.rotation.eulerAngles.y, pivot.rotation.eulerAngles.z);
             }
         }
 
@@ -264,9 +264,9 @@ public class CameraController : MonoBehaviour
         float predictVertical = pivot.eulerAngles.x;
         float predictHorizontal = pivot2.eulerAngles.y;
 
-        Quaternion cifCamera = Quaternion.Euler(predictVertical, predictHorizontal, 0);
+        Quaternion cameraRotation = Quaternion.Euler(predictVertical, predictHorizontal, 0);
 
-        desiredPosition = targetPlayer.position - (cifCamera * offset);
+        desiredPosition = targetPlayer.position - (cameraRotation * offset);
 
 
         RaycastHit hit;
@@ -301,22 +301,22 @@ public class CameraController : MonoBehaviour
 
 
         // If something is hit...
-        RaycastHit alki;
+        RaycastHit wallHit;
         RaycastHit thinHit;
         // The camera is pulled toward a wall only when no thin object, such as a character or
         // weapon, is also in the way; otherwise it snaps to the desired position.
-        if (Physics.Raycast(ray, out alki, offset.magnitude, layerMask))
+        if (Physics.Raycast(ray, out wallHit, offset.magnitude, layerMask))
         {
             if (!Physics.Raycast(ray, out thinHit, offset.magnitude, layerMaskThin))
             {
 
 
-                Collider other = alki.collider;
+                Collider other = wallHit.collider;
                 // ... get the collision point if the ray hits, and move the
                 // camera just in front of that collision point (plus a little
                 // bit, determined by the normal, to account for any rounding)
 
-                Vector3 collisionPoint = alki.point + alki.normal * 0.5f;
+                Vector3 collisionPoint = wallHit.point + wallHit.normal * 0.5f;
                 // Movement is capped at 15 units per second, so wall pull-in is smoothed instead
                 // of instant.
                 transform.position = Vector3.MoveTowards(transform.position, collisionPoint , 15 * Time.deltaTime);

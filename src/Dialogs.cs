@@ -150,10 +150,10 @@ public class Dialogs : MonoBehaviour
     }
 
 
-    private void switchCam(int caser)
+    private void switchCam(int cameraIndex)
     {
         // Any other value leaves the cameras as they are.
-        switch (caser)
+        switch (cameraIndex)
         {
             case 0:
                 camM.enabled = false;

@@ -132,8 +132,8 @@ public class ShopActivator : MonoBehaviour
     /// <summary>
     /// 0 selects the shop camera and 1 the main camera. Other values change nothing.
     /// </summary>
-    void switchCam(int caser){
-        switch (caser){
+    void switchCam(int cameraIndex){
+        switch (cameraIndex){
             case 0:
                 camM.enabled=false;
                 cam0.enabled=true;
