@@ -101,9 +101,9 @@ public class CameraControllerBroken : MonoBehaviour
         }
 
         //Move the camera based on the current rotation of the target & the original offset
-        float desiredYAngle = pivot.eulerAngles.x;
-        float desiredXAngle = pivot.eulerAngles.y;
-        Quaternion rotation = Quaternion.Euler(desiredYAngle, desiredXAngle, 0);
+        float desiredXAngle = pivot.eulerAngles.x;
+        float desiredYAngle = pivot.eulerAngles.y;
+        Quaternion rotation = Quaternion.Euler(desiredXAngle, desiredYAngle, 0);
         transform.position = targetPlayer.position - (rotation * offset);
 
         // The camera is never allowed below the player's height.

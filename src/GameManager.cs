@@ -252,9 +252,9 @@ public class GameManager : MonoBehaviour {
     /// <summary>
     /// The argument is the link's slot id, not a count; each call adds exactly one link.
     /// </summary>
-    public void AddLink(int linkstoadd)
+    public void AddLink(int id)
     {
-        has_link[linkstoadd] = true;
+        has_link[id] = true;
         currentLinks = currentLinks + 1;
         links = links + 1;
         if (bld_lnge == 0) { linksText.text = "Links: " + currentLinks + " / 3"; }
