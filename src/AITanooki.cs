@@ -60,7 +60,7 @@ public class AITanooki : MonoBehaviour {
 
         // This child aims with full pitch, so shots follow the player's height while the body
         // stays level.
-        fullRotation.transform.LookAt(new Vector3(playerOne.transform.position.x, playerOne.transform.position.y, playerOne.transform.position.z));
+        fullRotation.transform.LookAt(playerOne.transform.position);
 
 
         anim.SetInteger("status", status);
@@ -119,7 +119,6 @@ public class AITanooki : MonoBehaviour {
             source_sfx.PlayOneShot(clip_hit[UnityEngine.Random.Range(0, 4)]);
              anim.SetInteger("status", 1);
              killed = true;
-            this.status = 1;
            
 
         }

@@ -29,7 +29,7 @@ public class AITanookiBIG : MonoBehaviour {
         lookPoint = new Vector3(playerOne.transform.position.x, transform.position.y, playerOne.transform.position.z);
         transform.LookAt(lookPoint);
         transform.Rotate(0, 90, 0);
-        fullRotation.transform.LookAt(new Vector3(playerOne.transform.position.x, playerOne.transform.position.y, playerOne.transform.position.z));
+        fullRotation.transform.LookAt(playerOne.transform.position);
 
         anim.SetInteger("status", status);
         anim.SetInteger("timer", timer);

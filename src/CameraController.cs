@@ -270,11 +270,7 @@ public class CameraController : MonoBehaviour
 
 
         RaycastHit hit;
-        Vector3 raycastDirection = desiredPosition - targetPlayer.position;
-
-        // This replaces the direction computed just above; only the current camera direction is
-        // used.
-        raycastDirection = (transform.position - targetPlayer.position).normalized;
+        Vector3 raycastDirection = (transform.position - targetPlayer.position).normalized;
         float raycastDistance = 30;
         Vector3 scaledRaycastDirection = raycastDirection * raycastDistance; 
         float newDistance = 0;
@@ -311,7 +307,6 @@ public class CameraController : MonoBehaviour
             {
 
 
-                Collider other = wallHit.collider;
                 // ... get the collision point if the ray hits, and move the
                 // camera just in front of that collision point (plus a little
                 // bit, determined by the normal, to account for any rounding)

@@ -31,7 +31,6 @@ public class CrystalMoney : MonoBehaviour
             // PlayOneShot still plays because the object is only destroyed at the end of the
             // frame.
             source_pickedup.PlayOneShot(clip_pickedup);
-            Destroy(gameObject);
         }
     }
 }

@@ -29,7 +29,6 @@ public class CrystalPickup : MonoBehaviour
             FindObjectOfType<GameManager>().AddCrystal(id);
             Destroy(gameObject);
             source_pickedup.PlayOneShot(clip_pickedup);
-            Destroy(gameObject);           
         }
     }
 }

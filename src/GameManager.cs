@@ -296,8 +296,7 @@ public class GameManager : MonoBehaviour {
 
     public void destroyChainBox()
     {
-        ChainBox cBox = FindObjectOfType<ChainBox>();
-        cBox.destroyIT();
+        FindObjectOfType<ChainBox>().destroyIT();
     }
 
     public void langEng() {

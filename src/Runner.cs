@@ -43,31 +43,31 @@ public class runner : MonoBehaviour
             // whatever moveTo already held.
             if (nextPoint == 0)
             {
-                moveTo = new Vector3(point0.transform.position.x, point0.transform.position.y, point0.transform.position.z);
+                moveTo = point0.position;
             }
             else if (nextPoint == 1)
             {
-                moveTo = new Vector3(point1.transform.position.x, point1.transform.position.y, point1.transform.position.z);
+                moveTo = point1.position;
             }
             else if (nextPoint == 2)
             {
-                moveTo = new Vector3(point2.transform.position.x, point2.transform.position.y, point2.transform.position.z);
+                moveTo = point2.position;
             }
             else if (nextPoint == 3)
             {
-                moveTo = new Vector3(point3.transform.position.x, point3.transform.position.y, point3.transform.position.z);
+                moveTo = point3.position;
             }
             else if (nextPoint == 4)
             {
-                moveTo = new Vector3(point4.transform.position.x, point4.transform.position.y, point4.transform.position.z);
+                moveTo = point4.position;
             }
             else if (nextPoint == 5)
             {
-                moveTo = new Vector3(point5.transform.position.x, point5.transform.position.y, point5.transform.position.z);
+                moveTo = point5.position;
             }
             else if (nextPoint == 6)
             {
-                moveTo = new Vector3(point6.transform.position.x, point6.transform.position.y, point6.transform.position.z);
+                moveTo = point6.position;
             }
         }
     }

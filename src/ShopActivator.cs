@@ -31,8 +31,8 @@ public class ShopActivator : MonoBehaviour
             // Copy per iteration. The lambdas must capture their own index, not the shared loop
             // variable. shop_button_dress needs at least as many entries as shop_button.
             int itemIndex = i;
-            shop_button[i].GetComponent<Button>().onClick.AddListener(() => buyShop(itemIndex));
-            shop_button_dress[i].GetComponent<Button>().onClick.AddListener(() => dressShop(itemIndex));
+            shop_button[i].onClick.AddListener(() => buyShop(itemIndex));
+            shop_button_dress[i].onClick.AddListener(() => dressShop(itemIndex));
         }
     }
 

@@ -26,7 +26,6 @@ public class SimpleEnemy : MonoBehaviour
     void Start()
     {
         centerPosition = transform.position;
-            GameObject player = GameObject.FindGameObjectWithTag("Player");
 
     }
     float myTime=0;

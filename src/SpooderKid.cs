@@ -3,7 +3,6 @@ using UnityEngine;
 public class SpooderKid : MonoBehaviour
 {
     private GameManager gameManager;
-    private int donothing;
     // Start is called before the first frame update
     void Start()
     {
@@ -14,7 +13,6 @@ public class SpooderKid : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        donothing = 1;
     }
     private void OnTriggerEnter(Collider other)
     {
@@ -22,7 +20,6 @@ public class SpooderKid : MonoBehaviour
         {
             // Destroying afterwards keeps each kid counted once.
             gameManager.AddKids();
-            int amount = FindObjectOfType<GameManager>().kidsters;
             Destroy(gameObject);
         }
     }

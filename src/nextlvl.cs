@@ -89,8 +89,7 @@ public class nextlvl : MonoBehaviour
     public void exit2hub()
     {
         status = true;
-        GameManager gm = FindObjectOfType<GameManager>();
-        gm.lvlChanging();
+        FindObjectOfType<GameManager>().lvlChanging();
         lvl = 1;
         loadingScreen.SetBool("load", true);
 

@@ -92,11 +92,6 @@ namespace UnityEngine
             components.Add(component);
             return component;
         }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return Engine.objects.FirstOrDefault(o => !o.destroyed && o.tag == tag && o.activeInHierarchy);
-        }
     }
 
     public class Component : Object
