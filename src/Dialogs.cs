@@ -58,7 +58,7 @@ public class Dialogs : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            dialButton.transform.localScale = new Vector3(0, 0, 0);
+            dialButton.transform.localScale = Vector3.zero;
         }
     }
 

@@ -162,7 +162,7 @@ public class GameManager : MonoBehaviour {
             // The bridge appears at full size once all 10 crystals are held and is shrunk to zero
             // otherwise.
             if (crystals >= 10) { crystalBridge.transform.localScale = new Vector3(1f, 1f, 1f); }
-            else { crystalBridge.transform.localScale = new Vector3(0f, 0f, 0f); }
+            else { crystalBridge.transform.localScale = Vector3.zero; }
         }
         if (cashShow != cash)
         {

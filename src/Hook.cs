@@ -25,7 +25,7 @@ public class Hook : MonoBehaviour
         lifetime = lifetime + 1;
         anima.SetFloat("lifetime", lifetime);
         // Moving to the origin point is how the pull is ended.
-        if (lifetime >= stopDI) { playerOne.GetComponent<PlayerController>().moveToMe(new Vector3(0, 0, 0));}
+        if (lifetime >= stopDI) { playerOne.GetComponent<PlayerController>().moveToMe(Vector3.zero);}
     }
 
     public void resetLife() { lifetime = 0; }

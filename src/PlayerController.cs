@@ -169,7 +169,7 @@ public class PlayerController : MonoBehaviour
         // A zero moveToHook means no hook pull, so a hook target at the world origin cannot be
         // told apart from no target. After 4 seconds of falling with nothing below, the player
         // respawns.
-        if (isFalling && !controller.isGrounded && moveToHook == new Vector3(0f,0f,0f))
+        if (isFalling && !controller.isGrounded && moveToHook == Vector3.zero)
         {
             timerRSP +=Time.deltaTime;
             if(timerRSP>=4)
@@ -315,7 +315,7 @@ public class PlayerController : MonoBehaviour
         // waits until landing.
         if (Input.GetButtonDown("Fire1")  && hitCountdown == 0  && !inDialog && !dead && !paused)
         {
-            moveToHook = new Vector3(0f,0f,0f);
+            moveToHook = Vector3.zero;
             if(!controller.isGrounded)
             {
                 imgKasa.enabled = false;
@@ -362,7 +362,7 @@ public class PlayerController : MonoBehaviour
                 afterGround--;
         }
 
-        // Dmaage Knockback
+        // Damage Knockback
         if(damageKnockBack>0.0f){
             damageKnockBack*=0.9f;
         }
@@ -371,7 +371,7 @@ public class PlayerController : MonoBehaviour
         float step = moveSpeed * Time.deltaTime;
         // The hook pull moves the transform directly at 4× moveSpeed. Gravity is suspended while
         // moved2hook is set.
-        if(moveToHook != new Vector3(0f,0f,0f))
+        if(moveToHook != Vector3.zero)
         {
             moved2hook = true;
             transform.position = Vector3.MoveTowards(transform.position, moveToHook, step*4);
@@ -499,7 +499,7 @@ public class PlayerController : MonoBehaviour
             moveDirection = moveDirection + pushDirection;
             moveDirection = (moveDirection.normalized*moveSpeed);
         }else{
-            moveDirection = new Vector3(0,0,0);
+            moveDirection = Vector3.zero;
         }
         // While paused, Move is skipped entirely and velocity is kept for resuming.
         if(paused){
@@ -586,7 +586,7 @@ public class PlayerController : MonoBehaviour
     public void moveToMe(Vector3 pos)
     {
         moveToHook = pos;
-        if(pos != new Vector3(0f,0f,0f))
+        if(pos != Vector3.zero)
         {
             source_chain.PlayOneShot(clip_chain);
         }
@@ -603,7 +603,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public void doRespawn(){
         transform.position = checkPoint;
-        moveDirection = new Vector3(0,0,0);
+        moveDirection = Vector3.zero;
         jumpSpeed = 0;
     }
     public void dashinst(){

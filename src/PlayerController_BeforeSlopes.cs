@@ -90,7 +90,7 @@ public class PlayerController_BeforeSlopes : MonoBehaviour
         if (Input.GetButtonDown("Fire1") && hitCountdown == 0)
         {
             // Attacking cancels any hook pull.
-            moveToHook = new Vector3(0, 0, 0);
+            moveToHook = Vector3.zero;
             if (jumpSpeed > 0 && !controller.isGrounded)
             {
                 hit = 2;
@@ -152,7 +152,7 @@ public class PlayerController_BeforeSlopes : MonoBehaviour
 
         float speed = moveSpeed * Time.deltaTime;
 
-        if (moveToHook != new Vector3(0, 0, 0))
+        if (moveToHook != Vector3.zero)
         {
             transform.position = Vector3.MoveTowards(transform.position, moveToHook, speed * 4);
         }
@@ -252,6 +252,6 @@ public class PlayerController_BeforeSlopes : MonoBehaviour
     {
         transform.position = checkPoint;
         // Clears stored velocity so the fall speed doesn't carry past the respawn.
-        moveDirection = new Vector3(0, 0, 0);
+        moveDirection = Vector3.zero;
     }
 }

@@ -97,7 +97,7 @@ public class ShopActivator : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            dialButton.transform.localScale = new Vector3(0f,0f,0f); 
+            dialButton.transform.localScale = Vector3.zero; 
             }
     }
     public void undoShop()
